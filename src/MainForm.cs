@@ -401,7 +401,7 @@ namespace BelraLix
 					KeyName.Close();
 					GALRINORDeleteRegKey(REG_AnDDEVROOT+strSubKeyName);
 					UpdateDevicesListBox();
-					SendServiceCmd("UpdateDeviceInfo");
+					SendServiceCmd(@"<UpdateDeviceInfo>");
 					return;
 				}
 				KeyName.Close();
@@ -441,9 +441,7 @@ namespace BelraLix
 			// multi-user mode each user is a "User_"+ID subkey.
 			if(Users_MultiUserEnabled.Checked==false)
 			{
-				Users_UserName.Text=RootKey.GetValue("UserName").ToString();
-				Users_UserID.Text=RootKey.GetValue("UserID").ToString();
-				Users_UserPassword.Text=RootKey.GetValue("UserPassword").ToString();
+				ShowUserInfo(RootKey);
 			}
 			else
 			{
@@ -469,9 +467,7 @@ namespace BelraLix
 					string TempUserProp=KeyName.GetValue("UserID").ToString().PadRight(8)+KeyName.GetValue("UserName");
 					if(TempUserProp==UserProp)
 					{
-						Users_UserName.Text=KeyName.GetValue("UserName").ToString();
-						Users_UserID.Text=KeyName.GetValue("UserID").ToString();
-						Users_UserPassword.Text=KeyName.GetValue("UserPassword").ToString();
+						ShowUserInfo(KeyName);
 						KeyName.Close();
 						break;
 					}
@@ -479,6 +475,18 @@ namespace BelraLix
 				}
 			}
 			RootKey.Close();
+		}
+
+		private void ShowUserInfo(RegistryKey UserKey)
+		{
+			// All values are read before a field is set: TextChanged opens and closes the same keys,
+			// and under Mono closing a key empties every other open RegistryKey of it.
+			string UserName=UserKey.GetValue("UserName").ToString();
+			string UserID=UserKey.GetValue("UserID").ToString();
+			string UserPassword=UserKey.GetValue("UserPassword").ToString();
+			Users_UserName.Text=UserName;
+			Users_UserID.Text=UserID;
+			Users_UserPassword.Text=UserPassword;
 		}
 
 		private bool IsUserIDExist(string UserID)
@@ -612,6 +620,14 @@ namespace BelraLix
 		private void Users_UserList_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			UpdateUserEdits(GetSelectedUserProp());
+		}
+
+		private void Users_UserList_VisibleChanged(object sender, System.EventArgs e)
+		{
+			// Mono puts a list's column headers on top only while the list is shown, so a list laid
+			// out on a hidden tab, as the language switch does, is laid out again when it shows.
+			Users_UserList.BeginUpdate();
+			Users_UserList.EndUpdate();
 		}
 
 		private void Users_MultiUserEnabled_CheckStateChanged(object sender, System.EventArgs e)
@@ -1255,6 +1271,7 @@ namespace BelraLix
 			this.Users_UserList.TabIndex = 44;
 			this.Users_UserList.Visible = false;
 			this.Users_UserList.SelectedIndexChanged += new System.EventHandler(this.Users_UserList_SelectedIndexChanged);
+			this.Users_UserList.VisibleChanged += new System.EventHandler(this.Users_UserList_VisibleChanged);
 			// 
 			// NameColumnHeader
 			// 
@@ -1306,7 +1323,7 @@ namespace BelraLix
 			this.Users_MultiUserEnabled.Size = new System.Drawing.Size(181, 20);
 			this.Users_MultiUserEnabled.TabIndex = 31;
 			this.Users_MultiUserEnabled.Text = "Enable multi-user mode";
-			this.Users_MultiUserEnabled.CheckStateChanged += new System.EventHandler(this.Users_MultiUserEnabled_CheckStateChanged);
+			this.Users_MultiUserEnabled.CheckedChanged += new System.EventHandler(this.Users_MultiUserEnabled_CheckStateChanged);
 			// 
 			// Users_CheckOnline
 			// 
