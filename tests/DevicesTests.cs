@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Xunit;
 
 namespace BelraLix.Tests
@@ -21,11 +20,6 @@ namespace BelraLix.Tests
 			Type(Form,"Devices_BTAddr",BTAddr);
 			Find<ComboBox>(Form,"Devices_Description").Text=Description;
 			Press(Form,"Devices_AddButton");
-		}
-
-		static int DeviceCount(string Root)
-		{
-			using(RegistryKey Key=Registry.LocalMachine.OpenSubKey(Root)) return Key.SubKeyCount;
 		}
 
 		[Fact]
@@ -61,8 +55,8 @@ namespace BelraLix.Tests
 			{
 				Assert.Equal("Incorrect Bluetooth address.",MessageOf(() => AddDevice(Form,"00:11","A&D Weight Scale")));
 				Assert.Equal("A device with this address already exists.",MessageOf(() => AddDevice(Form,"7808156AF","A&D Weight Scale")));
-				Assert.Equal(0,DeviceCount(AnD));
-				Assert.Equal(1,DeviceCount(GALRINOR));
+				Assert.Equal(0,SubKeyCount(AnD));
+				Assert.Equal(1,SubKeyCount(GALRINOR));
 			}
 		}
 
@@ -77,11 +71,11 @@ namespace BelraLix.Tests
 				Assert.Equal("Please select a device.",MessageOf(() => Press(Form,"Devices_DelButton")));
 				List.SelectedIndex=1;
 				Press(Form,"Devices_DelButton");
-				Assert.Equal(0,DeviceCount(AnD));
+				Assert.Equal(0,SubKeyCount(AnD));
 				Assert.Equal("<UpdateDeviceInfo>",Receive(CommandQueue,0));
 				List.SelectedIndex=0;
 				Press(Form,"Devices_DelButton");
-				Assert.Equal(0,DeviceCount(GALRINOR));
+				Assert.Equal(0,SubKeyCount(GALRINOR));
 				Assert.Empty(List.Items);
 			}
 		}

@@ -64,6 +64,11 @@ namespace BelraLix.Tests
 			using(RegistryKey RegKey=Registry.LocalMachine.OpenSubKey(Key)) return RegKey==null?null:RegKey.GetValue(Name);
 		}
 
+		protected static int SubKeyCount(string Key)
+		{
+			using(RegistryKey RegKey=Registry.LocalMachine.OpenSubKey(Key)) return RegKey.SubKeyCount;
+		}
+
 		protected static T Find<T>(Form Form,string Name) where T:Control
 		{
 			return (T)Form.Controls.Find(Name,true)[0];

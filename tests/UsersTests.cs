@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Xunit;
 
 namespace BelraLix.Tests
@@ -33,11 +32,6 @@ namespace BelraLix.Tests
 					return Item;
 				}
 			return null;
-		}
-
-		static int UserKeyCount()
-		{
-			using(RegistryKey Key=Registry.LocalMachine.OpenSubKey(Users)) return Key.SubKeyCount;
 		}
 
 		[Fact]
@@ -115,7 +109,7 @@ namespace BelraLix.Tests
 				Assert.False(Find<Button>(Form,"Users_AddButton").Enabled);
 				Type(Form,"Users_UserName","Cy Dee");
 				Assert.Equal("This user ID already exists.",MessageOf(() => Press(Form,"Users_AddButton")));
-				Assert.Equal(2,UserKeyCount());
+				Assert.Equal(2,SubKeyCount(Users));
 				Assert.Equal("Ann Lee",Get(Users+"User_1001","UserName"));
 			}
 		}
@@ -145,7 +139,7 @@ namespace BelraLix.Tests
 				Assert.Equal("new",Get(Users+"User_2002","UserPassword"));
 				Assert.Null(Pick(Form,"Bob Ray"));
 				Assert.NotNull(Pick(Form,"Bob Roe"));
-				Assert.Equal(2,UserKeyCount());
+				Assert.Equal(2,SubKeyCount(Users));
 			}
 		}
 
