@@ -91,7 +91,7 @@ namespace BelraLix
 			int ExtUserMode = (int)RootKey.GetValue("ExtendedUserMode",0);
 			if(ExtUserMode==1)
 			{
-				int MultiUserMode=(int)RootKey.GetValue("MultiUserMode",RegistryValueKind.DWord);
+				int MultiUserMode=(int)RootKey.GetValue("MultiUserMode",0);
 				// Any nonzero stored value counts as multi-user mode.
 				Users_MultiUserEnabled.Checked=(MultiUserMode==0)?false:true;
 			}
@@ -101,6 +101,7 @@ namespace BelraLix
 				Users_MultiUserEnabled.Visible=false;
 				Users_MultiUserEnabled.Checked=false;
 			}
+			RootKey.Close();
 			// The checkbox state must be set before these calls, because UpdateUserEdits chooses
 			// single- or multi-user reading from it.
 			UpdateUserListBox();
@@ -353,6 +354,7 @@ namespace BelraLix
 			KeyName.SetValue("BTAddr",BTAddr);
 			KeyName.SetValue("Desc",Devices_Description.Text);
 			KeyName.Close();
+			RootKey.Close();
 			UpdateDevicesListBox();
 			SendServiceCmd(@"<UpdateDeviceInfo>");
 		}
@@ -526,9 +528,10 @@ namespace BelraLix
 		private void AddUser()
 		{
 			RegistryKey RootKey = Registry.LocalMachine;
+			RegistryKey UsersKey = null;
 			try
 			{
-				RootKey = RootKey.OpenSubKey(REG_M4AUSERSROOT,true);
+				RootKey = UsersKey = RootKey.OpenSubKey(REG_M4AUSERSROOT,true);
 				// CreateSubKey opens an existing key of the same name, so the ID check in
 				// Users_AddButton_Click is what prevents overwriting.
 				RootKey = RootKey.CreateSubKey("User_"+Users_UserID.Text);
@@ -547,6 +550,7 @@ namespace BelraLix
 			finally
 			{
 				RootKey.Close();
+				if(UsersKey!=null)UsersKey.Close();
 			}
 		}
 
@@ -706,8 +710,9 @@ namespace BelraLix
 			RootKey = RootKey.OpenSubKey(REG_M4ASETROOT);
 			Settings_XMLPath.Text=RootKey.GetValue("XMLFilePath").ToString();
 			Settings_LogPath.Text=RootKey.GetValue("LogFilePath").ToString();
-			int XMLFileSpaceLimit=(int)RootKey.GetValue("XMLFileSpaceLimit",0);
-			int LogFileSpaceLimit=(int)RootKey.GetValue("LogFileSpaceLimit",0);
+			// A missing limit keeps the one shown.
+			int XMLFileSpaceLimit=(int)RootKey.GetValue("XMLFileSpaceLimit",(int)Settings_XMLSpaceLimit.Value*1024);
+			int LogFileSpaceLimit=(int)RootKey.GetValue("LogFileSpaceLimit",(int)Settings_LogSpaceLimit.Value*1024);
 			// The registry value is divided by 1024 with truncation, so 512000 shows as 500. The
 			// result must lie within the control's Minimum..Maximum: 100–10000 for XML and
 			// 1000–20000 for the log.
@@ -896,12 +901,12 @@ namespace BelraLix
 		private void Users_CheckOnline_Click(object sender, System.EventArgs e)
 		{
 			string Ack;
-			// Stale replies are drained first, 1 ms per read, until a read times out, so a
+			// Stale replies are drained first, 1 ms per read, until a read times out or fails, so a
 			// leftover reply is not taken as the answer to this request.
 			do
 			{
 				Ack=WaitServiceAck(1);
-			}while(Ack!="</ServiceTimeout>");
+			}while(Ack!="</ServiceTimeout>" && !Ack.StartsWith("<FatalExeption>"));
 			SendServiceCmd(@"<CheckUserOnline><UserID>"+Users_UserID.Text+@"</UserID></CheckUserOnline>");
 			Ack=WaitServiceAck(SERVICE_ACK_TIMEOUT);
 			if(Ack=="</ServiceTimeout>")

@@ -64,6 +64,11 @@ namespace BelraLix.Tests
 			using(RegistryKey RegKey=Registry.LocalMachine.OpenSubKey(Key)) return RegKey==null?null:RegKey.GetValue(Name);
 		}
 
+		protected static void Remove(string Key,string Name)
+		{
+			using(RegistryKey RegKey=Registry.LocalMachine.OpenSubKey(Key,true)) RegKey.DeleteValue(Name);
+		}
+
 		protected static int SubKeyCount(string Key)
 		{
 			using(RegistryKey RegKey=Registry.LocalMachine.OpenSubKey(Key)) return RegKey.SubKeyCount;

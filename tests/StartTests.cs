@@ -13,6 +13,7 @@ namespace BelraLix.Tests
 			Set(MainForm.REG_M4ASETROOT,"CurrentLanguage","GER");
 			Set(MainForm.REG_M4ASETROOT,"XMLFileSpaceLimit",700*1024);
 			Set(MainForm.REG_M4AUSERSROOT,"UserName","Ann Lee");
+			Remove(MainForm.REG_M4ASETROOT,"LogFileSpaceLimit");
 			using(MainForm Form=Start())
 			{
 				Assert.Equal(0,Find<TabControl>(Form,"MainTabControl").SelectedIndex);
@@ -21,6 +22,7 @@ namespace BelraLix.Tests
 				Assert.Equal("Benutzername",Find<Label>(Form,"label_User_name").Text);
 				Assert.Equal("Ann Lee",Find<TextBox>(Form,"Users_UserName").Text);
 				Assert.Equal(700m,Find<NumericUpDown>(Form,"Settings_XMLSpaceLimit").Value);
+				Assert.Equal(4000m,Find<NumericUpDown>(Form,"Settings_LogSpaceLimit").Value);
 				Assert.Equal("Deutsch",Find<ComboBox>(Form,"Settings_LanguageComboBox").Text);
 			}
 		}

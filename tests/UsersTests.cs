@@ -57,8 +57,10 @@ namespace BelraLix.Tests
 		[Fact]
 		public void MultiUserModeIsStoredAndSwapsTheButtons()
 		{
+			Remove(Users,"MultiUserMode");
 			using(MainForm Form=Start())
 			{
+				Assert.False(Find<CheckBox>(Form,"Users_MultiUserEnabled").Checked);
 				Find<CheckBox>(Form,"Users_MultiUserEnabled").Checked=true;
 				Assert.Equal(1,Get(Users,"MultiUserMode"));
 			}
