@@ -233,11 +233,11 @@ namespace BelraLix
 
 /**********************************************/
 
-		private void inputPanel1_EnabledChanged(object sender, System.EventArgs e)
+		private void SIP_EnabledChanged(object sender, System.EventArgs e)
 		{
 		}
 
-		private void label1_ParentChanged(object sender, System.EventArgs e)
+		private void label_BT_addr_ParentChanged(object sender, System.EventArgs e)
 		{
 		}
 
@@ -634,7 +634,7 @@ namespace BelraLix
 			Users_UserList.EndUpdate();
 		}
 
-		private void Users_MultiUserEnabled_CheckStateChanged(object sender, System.EventArgs e)
+		private void Users_MultiUserEnabled_CheckedChanged(object sender, System.EventArgs e)
 		{
 			if(this.Users_MultiUserEnabled.Checked==true)
 			{
@@ -1230,7 +1230,7 @@ namespace BelraLix
 			this.label_BT_addr.Name = "label_BT_addr";
 			this.label_BT_addr.Size = new System.Drawing.Size(130, 23);
 			this.label_BT_addr.Text = "Bluetooth address ";
-			this.label_BT_addr.ParentChanged += new System.EventHandler(this.label1_ParentChanged);
+			this.label_BT_addr.ParentChanged += new System.EventHandler(this.label_BT_addr_ParentChanged);
 			// 
 			// Devices_DevList
 			// 
@@ -1328,7 +1328,7 @@ namespace BelraLix
 			this.Users_MultiUserEnabled.Size = new System.Drawing.Size(181, 20);
 			this.Users_MultiUserEnabled.TabIndex = 31;
 			this.Users_MultiUserEnabled.Text = "Enable multi-user mode";
-			this.Users_MultiUserEnabled.CheckedChanged += new System.EventHandler(this.Users_MultiUserEnabled_CheckStateChanged);
+			this.Users_MultiUserEnabled.CheckedChanged += new System.EventHandler(this.Users_MultiUserEnabled_CheckedChanged);
 			// 
 			// Users_CheckOnline
 			// 
@@ -1421,7 +1421,7 @@ namespace BelraLix
 			// 
 			// SIP
 			// 
-			this.SIP.EnabledChanged += new System.EventHandler(this.inputPanel1_EnabledChanged);
+			this.SIP.EnabledChanged += new System.EventHandler(this.SIP_EnabledChanged);
 			// 
 			// MainTabControl
 			// 
