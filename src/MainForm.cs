@@ -481,8 +481,8 @@ namespace BelraLix
 
 		private void ShowUserInfo(RegistryKey UserKey)
 		{
-			// All values are read before a field is set: TextChanged opens and closes the same keys,
-			// and under Mono closing a key empties every other open RegistryKey of it.
+			// All values are read before a field is set: Users_TextChanged opens and closes the same
+			// keys, and under Mono closing a key empties every other open RegistryKey of it.
 			string UserName=UserKey.GetValue("UserName").ToString();
 			string UserID=UserKey.GetValue("UserID").ToString();
 			string UserPassword=UserKey.GetValue("UserPassword").ToString();
@@ -699,7 +699,7 @@ namespace BelraLix
 			UpdateUserEdits("");
 			SendServiceCmd("UpdateUserInfo");
 			// This call refreshes the button states for the fields just reloaded.
-			TextChanged(sender,e);
+			Users_TextChanged(sender,e);
 		}
 
 /**********************************************/
@@ -921,7 +921,7 @@ namespace BelraLix
 			MessageBox.Show(Ack);
 		}
 
-		private void TextChanged(object sender, System.EventArgs e)
+		private void Users_TextChanged(object sender, System.EventArgs e)
 		{
 			// Add needs a nonblank ID and name. Delete, update and both check buttons also require
 			// that the ID already exists.
@@ -1389,7 +1389,7 @@ namespace BelraLix
 			this.Users_UserID.Size = new System.Drawing.Size(55, 23);
 			this.Users_UserID.TabIndex = 7;
 			this.Users_UserID.Text = "12345678";
-			this.Users_UserID.TextChanged += new System.EventHandler(this.TextChanged);
+			this.Users_UserID.TextChanged += new System.EventHandler(this.Users_TextChanged);
 			this.Users_UserID.GotFocus += new System.EventHandler(this.EnableSIP);
 			this.Users_UserID.LostFocus += new System.EventHandler(this.DisableSIP);
 			// 
@@ -1401,7 +1401,7 @@ namespace BelraLix
 			this.Users_UserName.Size = new System.Drawing.Size(55, 23);
 			this.Users_UserName.TabIndex = 4;
 			this.Users_UserName.Text = "John Smith";
-			this.Users_UserName.TextChanged += new System.EventHandler(this.TextChanged);
+			this.Users_UserName.TextChanged += new System.EventHandler(this.Users_TextChanged);
 			this.Users_UserName.GotFocus += new System.EventHandler(this.EnableSIP);
 			this.Users_UserName.LostFocus += new System.EventHandler(this.DisableSIP);
 			// 
