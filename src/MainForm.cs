@@ -716,8 +716,8 @@ namespace BelraLix
 			// The registry value is divided by 1024 with truncation, so 512000 shows as 500. The
 			// result must lie within the control's Minimum..Maximum: 100–10000 for XML and
 			// 1000–20000 for the log.
-			Settings_XMLSpaceLimit.Value=(decimal)(XMLFileSpaceLimit/1024);
-			Settings_LogSpaceLimit.Value=(decimal)(LogFileSpaceLimit/1024);
+			Settings_XMLSpaceLimit.Value=XMLFileSpaceLimit/1024;
+			Settings_LogSpaceLimit.Value=LogFileSpaceLimit/1024;
 			// Only the exact value 1 enables the time update.
 			Settings_EnableUpdateTime.Checked=((int)RootKey.GetValue("EnableUpdateSystemTime",0)==1)?(true):(false);
 			RootKey.Close();
@@ -811,7 +811,7 @@ namespace BelraLix
 				// child index.
 				if(XMLLangList.Count == 1)
 				{
-					for(int k=0;k<(int)XMLLangList[0].ChildNodes.Count;k++)
+					for(int k=0;k<XMLLangList[0].ChildNodes.Count;k++)
 					{
 						Settings_LanguageComboBox.Items.Add(XMLLangList[0].ChildNodes[k].InnerText);
 						if(XMLLangList[0].ChildNodes[k].LocalName==CurrentLang)
@@ -842,7 +842,7 @@ namespace BelraLix
 			XMLLangList=DictionaryXML.GetElementsByTagName("SupportedLanguagesEnum");
 			if(XMLLangList.Count == 1)
 			{
-				for(int k=0;k<(int)XMLLangList[0].ChildNodes.Count;k++)
+				for(int k=0;k<XMLLangList[0].ChildNodes.Count;k++)
 				{
 					// This relies on the combo items having been added in child order by
 					// InitializeDictionary.
